@@ -122,28 +122,28 @@ public class specs : gunpowder
                 {
                     it("is visible", (System.Action)delegate()
                     {
-                        GameObject box = (GameObject)_("ball").getGameObject();
+                        GameObject ball = (GameObject)_("ball").getGameObject();
                         // Visibility here is driven only by renderer.enabled.
-                        box.renderer.enabled = true;
+                        ball.renderer.enabled = true;
                         expect(match(_("ball")).toBeVisible()).toPass();
 
                         bool notVisible = false;
                         // The object is looked up again so the second check sees its current
                         // state.
-                        box = (GameObject)_("ball").getGameObject();
-                        box.renderer.enabled = notVisible;
+                        ball = (GameObject)_("ball").getGameObject();
+                        ball.renderer.enabled = notVisible;
                         expect(match(_("ball")).toBeVisible()).toFail();
                     });
                     it("is not visible", (System.Action)delegate()
                     {
                         bool notVisible = false;
-                        GameObject box = (GameObject)_("ball").getGameObject();
-                        box.renderer.enabled = notVisible;
+                        GameObject ball = (GameObject)_("ball").getGameObject();
+                        ball.renderer.enabled = notVisible;
                         expect(match(_("ball")).not().toBeVisible()).toPass();
 
                         bool visible = true;
-                        box = (GameObject)_("ball").getGameObject();
-                        box.renderer.enabled = visible;
+                        ball = (GameObject)_("ball").getGameObject();
+                        ball.renderer.enabled = visible;
                         expect(match(_("ball")).not().toBeVisible()).toFail();
 
                     });
