@@ -10,7 +10,7 @@ public class Selector
         this.gameObject = gameObject;
     }
 
-    public object getGameObject()
+    public GameObject getGameObject()
     {
         return gameObject;
     }

@@ -33,9 +33,9 @@ public class specs : gunpowder
                             // Each position axis is checked separately, so a failure shows which
                             // coordinate was wrong.
                             _("ball").moveTo(0, 3, 2);
-                            expect(((GameObject)_("ball").getGameObject()).transform.position.x).toEqual(0);
-                            expect(((GameObject)_("ball").getGameObject()).transform.position.y).toEqual(3);
-                            expect(((GameObject)_("ball").getGameObject()).transform.position.z).toEqual(2);
+                            expect(_("ball").getGameObject().transform.position.x).toEqual(0);
+                            expect(_("ball").getGameObject().transform.position.y).toEqual(3);
+                            expect(_("ball").getGameObject().transform.position.z).toEqual(2);
                         });
                     });
                 });
@@ -98,7 +98,7 @@ public class specs : gunpowder
                     it("has the correct position", (System.Action)delegate()
                     {
                         Vector3 newPosition = new Vector3(1, 2, 3);
-                        GameObject box = (GameObject)_("box").getGameObject();
+                        GameObject box = _("box").getGameObject();
                         // The box is set directly through its transform, so toHavePosition is
                         // tested apart from moveTo.
                         box.transform.position = newPosition;
@@ -111,7 +111,7 @@ public class specs : gunpowder
                     it("does not have the correct position", (System.Action)delegate()
                     {
                         Vector3 newPosition = new Vector3(1, 2, 3);
-                        GameObject box = (GameObject)_("box").getGameObject();
+                        GameObject box = _("box").getGameObject();
                         box.transform.position = newPosition;
                         expect(match(_("box")).not().toHavePosition(3, 2, 1)).toPass();
                         expect(match(_("box")).not().toHavePosition(1, 2, 3)).toFail();
@@ -122,7 +122,7 @@ public class specs : gunpowder
                 {
                     it("is visible", (System.Action)delegate()
                     {
-                        GameObject ball = (GameObject)_("ball").getGameObject();
+                        GameObject ball = _("ball").getGameObject();
                         // Visibility here is driven only by renderer.enabled.
                         ball.renderer.enabled = true;
                         expect(match(_("ball")).toBeVisible()).toPass();
@@ -130,19 +130,19 @@ public class specs : gunpowder
                         bool notVisible = false;
                         // The object is looked up again so the second check sees its current
                         // state.
-                        ball = (GameObject)_("ball").getGameObject();
+                        ball = _("ball").getGameObject();
                         ball.renderer.enabled = notVisible;
                         expect(match(_("ball")).toBeVisible()).toFail();
                     });
                     it("is not visible", (System.Action)delegate()
                     {
                         bool notVisible = false;
-                        GameObject ball = (GameObject)_("ball").getGameObject();
+                        GameObject ball = _("ball").getGameObject();
                         ball.renderer.enabled = notVisible;
                         expect(match(_("ball")).not().toBeVisible()).toPass();
 
                         bool visible = true;
-                        ball = (GameObject)_("ball").getGameObject();
+                        ball = _("ball").getGameObject();
                         ball.renderer.enabled = visible;
                         expect(match(_("ball")).not().toBeVisible()).toFail();
 
@@ -155,14 +155,14 @@ public class specs : gunpowder
                     it("is hidden", (System.Action)delegate()
                     {
                         bool notVisible = false;
-                        GameObject box = (GameObject)_("box").getGameObject();
+                        GameObject box = _("box").getGameObject();
                         // toBeHidden is tested on the box with the same renderer.enabled switch,
                         // as the counterpart of toBeVisible.
                         box.renderer.enabled = notVisible;
                         expect(match(_("box")).toBeHidden()).toPass();
 
                         bool visible = true;
-                        box = (GameObject)_("box").getGameObject();
+                        box = _("box").getGameObject();
                         box.renderer.enabled = visible;
                         expect(match(_("box")).toBeHidden()).toFail();
                     });
@@ -170,12 +170,12 @@ public class specs : gunpowder
                     {
 
                         bool visible = true;
-                        GameObject box = (GameObject)_("box").getGameObject();
+                        GameObject box = _("box").getGameObject();
                         box.renderer.enabled = visible;
                         expect(match(_("box")).not().toBeHidden()).toPass();
 
                         bool notVisible = false;
-                        box = (GameObject)_("box").getGameObject();
+                        box = _("box").getGameObject();
                         box.renderer.enabled = notVisible;
                         expect(match(_("box")).not().toBeHidden()).toFail();
 
@@ -190,8 +190,8 @@ public class specs : gunpowder
                     // These positions are read while the describe body is being built, not inside
                     // a test, so they hold whatever the scene had at that moment, before any
                     // beforeEach runs.
-                    var initialBoxPosition = ((GameObject)_("box").getGameObject()).transform.position;
-                    var initialBallPosition = ((GameObject)_("ball").getGameObject()).transform.position;
+                    var initialBoxPosition = _("box").getGameObject().transform.position;
+                    var initialBallPosition = _("ball").getGameObject().transform.position;
                     
                     it("moves the objects", (System.Action)delegate()
                     {
