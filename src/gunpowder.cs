@@ -26,10 +26,6 @@ public abstract class gunpowder
 
     public abstract void run();
 
-    public virtual void Main()
-    {
-    }
-
     // The body runs at once, so what it declares belongs to this block.
     public void describe(string name, System.Delegate body)
     {

@@ -3,8 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class specs : gunpowder
 {
-    public specs(){}
-
     public override void run()
     {
         // The top-level beforeEach reloads the "test" scene before every test, so objects moved in
@@ -280,9 +278,4 @@ public class specs : gunpowder
             });
         });
     }
-
-    public override void Main()
-    {
-    }
-
 }
