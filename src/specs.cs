@@ -95,11 +95,10 @@ public class specs : gunpowder
                 {
                     it("has the correct position", (System.Action)delegate()
                     {
-                        Vector3 newPosition = new Vector3(1, 2, 3);
                         GameObject box = _("box").getGameObject();
                         // The box is set directly through its transform, so toHavePosition is
                         // tested apart from moveTo.
-                        box.transform.position = newPosition;
+                        box.transform.position = new Vector3(1, 2, 3);
                         expect(match(_("box")).toHavePosition(1, 2, 3)).toPass();
                         // Same coordinates in a different order, so the check depends on each axis
                         // and not only on the set of values.
@@ -108,9 +107,8 @@ public class specs : gunpowder
 
                     it("does not have the correct position", (System.Action)delegate()
                     {
-                        Vector3 newPosition = new Vector3(1, 2, 3);
                         GameObject box = _("box").getGameObject();
-                        box.transform.position = newPosition;
+                        box.transform.position = new Vector3(1, 2, 3);
                         expect(match(_("box")).not().toHavePosition(3, 2, 1)).toPass();
                         expect(match(_("box")).not().toHavePosition(1, 2, 3)).toFail();
                     });
